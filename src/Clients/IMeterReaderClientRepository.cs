@@ -1,0 +1,10 @@
+/*
+ * Stores and reads back meter clients.
+ */
+using System;
+using Volo.Abp.Domain.Repositories;
+
+namespace Zalvotia.Ics.MeterReader.Clients;
+
+// ReSharper disable once InconsistentNaming
+public interface IMeterReaderClientRepository : IRepository<MeterReaderClient, Guid>;
